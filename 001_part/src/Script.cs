@@ -101,13 +101,14 @@ namespace OnDocScript
 
         public NewScript(string inputscript)
         {
-
+            InputScript = inputscript;
             SetImports();
         }
 
         public NewScript(string connectionstring, string inputscript)
         {
             Defaults.Add(new Defaults("Connectionstring", connectionstring));
+            InputScript = inputscript;
             SetImports();
         }
 
