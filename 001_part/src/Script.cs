@@ -386,7 +386,6 @@ namespace OnDocScript
                                     {
                                         if (item.name == columns[0].columnname)
                                         {
-                                            dr[columns[0].columntitle] = item.value.ToString();
                                             if (i5 > 0)
                                             {
                                                 dt.Rows.Add(dr);

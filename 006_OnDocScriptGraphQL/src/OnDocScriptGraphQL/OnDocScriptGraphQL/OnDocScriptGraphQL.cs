@@ -127,7 +127,6 @@ namespace OnDocScriptGraphQL
                 {
                     if (item.name == columns[0].columnname)
                     {
-                        dr[columns[0].columntitle] = item.value.ToString();
                         if (ii > 0)
                         {
                             dt.Rows.Add(dr);
