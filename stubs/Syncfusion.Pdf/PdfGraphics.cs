@@ -141,7 +141,8 @@ namespace Syncfusion.Pdf.Graphics
             foreach (string family in new[] { familyName, DefaultFontName })
             {
                 string key = family.Replace(" ", "");
-                var faces = files.Where(f => { string n = Path.GetFileNameWithoutExtension(f); return n.Equals(key, StringComparison.OrdinalIgnoreCase) || n.StartsWith(key + "-", StringComparison.OrdinalIgnoreCase); }).ToList();
+                var faces = files.Where(f => { string n = Path.GetFileNameWithoutExtension(f); return n.Equals(key, StringComparison.OrdinalIgnoreCase) || n.StartsWith(key + "-", StringComparison.OrdinalIgnoreCase); })
+                    .OrderBy(f => f.Length).ToList();
                 if (faces.Count == 0) continue;
                 string exact = faces.FirstOrDefault(f => IsBold(f) == isBold && IsItalic(f) == isItalic);
                 if (exact != null) return new FontResolverInfo(exact);

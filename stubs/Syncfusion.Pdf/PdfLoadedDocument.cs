@@ -26,7 +26,6 @@ namespace Syncfusion.Pdf.Parsing
 
         public PdfLoadedDocument(Stream file)
         {
-            Pdf.Init();
             source = file;
             data = Pdf.ReadAll(file);
             doc = Pdf.Open(data, PdfDocumentOpenMode.Modify);

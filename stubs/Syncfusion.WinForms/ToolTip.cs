@@ -174,6 +174,8 @@ namespace Syncfusion.WinForms.Controls
                 this.ShowInTaskbar = false;
                 this.StartPosition = FormStartPosition.Manual;
                 this.TopMost = true;
+                this.Size = new Size(1, 1);
+                this.BackColor = Color.White;
                 this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint, true);
             }
 

@@ -858,7 +858,7 @@ namespace Versandstrasse
             Bitmap newBitmap = new Bitmap(newWidth, newHeight, backgroundColor ==
                     Color.Transparent ? System.Drawing.Imaging.PixelFormat.Format32bppArgb :
                     System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            newBitmap.SetResolution(inputImage.HorizontalResolution, inputImage.VerticalResolution);
+            if (inputImage.HorizontalResolution > 0) newBitmap.SetResolution(inputImage.HorizontalResolution, inputImage.VerticalResolution);
 
 
 
