@@ -56,8 +56,7 @@ namespace Syncfusion.Styles
         /// <summary>Gets the store holding the style's values.</summary>
         public StyleInfoStore Store { get; private set; }
 
-        /// <summary>Gets the identity told of changes.</summary>
-        public StyleInfoIdentityBase Identity { get; private set; }
+        private StyleInfoIdentityBase Identity { get; set; }
 
         /// <summary>Copies the values of <paramref name="store"/> into this style.</summary>
         public void ModifyStyle(StyleInfoStore store, StyleModifyType type)

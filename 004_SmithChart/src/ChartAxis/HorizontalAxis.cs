@@ -190,7 +190,8 @@ namespace Syncfusion.WinForms.SmithChart
 
         /// <summary>
         /// Draws the labels just above the horizontal line at each circle's far point: outside the circle (away from
-        /// the touching point) or inside it. The value 0 is left to the radial axis, whose label 0 stands there.
+        /// the touching point) or inside it. The value 0 is left to the radial axis, whose label 0 stands there; with
+        /// Hide, a label that intersects an earlier one or a radial axis label (drawn before) is hidden.
         /// </summary>
         internal void UpdateAxisLabels(Graphics g)
         {
@@ -205,7 +206,7 @@ namespace Syncfusion.WinForms.SmithChart
                 float left = direction > 0 ? circlePoint.CenterX + labelMargin : circlePoint.CenterX - labelMargin - labelSize.Width;
                 float top = circlePoint.CenterY - labelSize.Height;
                 var region = new LabelRegion { Left = (int)left, Top = (int)top, Right = (int)(left + labelSize.Width), Bottom = (int)(top + labelSize.Height), Label = label };
-                if (this.LabelIntersectAction == LabelIntersectActions.Hide && this.LabelsRegion.Any(r => AxisUtils.IsIntersectRectangle(r, region)))
+                if (this.LabelIntersectAction == LabelIntersectActions.Hide && this.LabelsRegion.Concat(this.SmithChart.RadialAxis.LabelsRegion).Any(r => AxisUtils.IsIntersectRectangle(r, region)))
                 {
                     region.Left = region.Top = region.Right = region.Bottom = 0;
                     label.Text = string.Empty;

@@ -76,6 +76,19 @@ namespace Syncfusion.WinForms.SmithChart
             item.Invalidate(true);
         }
 
+        /// <summary>
+        /// Disposes an item taken away with its series, so that its window goes with it.
+        /// </summary>
+        /// <param name="e">A <see cref="ControlEventArgs"/> that contains the event data.</param>
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            base.OnControlRemoved(e);
+            if (!this.Disposing && !this.IsDisposed)
+            {
+                e.Control.Dispose();
+            }
+        }
+
         #endregion
     }
 }
