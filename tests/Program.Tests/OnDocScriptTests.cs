@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using OnDocScript;
 using Xunit;
 
@@ -51,24 +52,24 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void NewScript_PartsJoinedByReturnValue_WithScriptvariableAndDebugLog()
+        public async Task NewScript_PartsJoinedByReturnValue_WithScriptvariableAndDebugLog()
         {
             string temp = Path.Combine(Path.GetTempPath(), "ondoc-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(temp);
             NewScript ns = new NewScript(Lines("//debug", "//Scriptvariable:Factor;3",
                 "int a = 5 * &&Factor&&;", "a + 1", "//ScriptPart", "&&ReturnValue&& * 2"));
             ns.AddVariable("TempPath", temp);
-            ns.Execute().Wait();
+            await ns.Execute();
             Assert.Equal("", ns.errormessage);
             Assert.Equal("32", ns.get_scriptresult());
             Assert.Contains("16 * 2", File.ReadAllText(Path.Combine(temp, "scriptdebug.log")));
         }
 
         [Fact]
-        public void NewScript_FailingPartGivesErrormessage()
+        public async Task NewScript_FailingPartGivesErrormessage()
         {
             NewScript ns = new NewScript("Host=db", Lines("int a = 1;", "a + undefinedName"));
-            ns.Execute().Wait();
+            await ns.Execute();
             Assert.Contains("undefinedName", ns.errormessage);
         }
     }
