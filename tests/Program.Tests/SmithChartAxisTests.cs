@@ -12,15 +12,10 @@ namespace Program.Tests
     {
         private static Bitmap Draw(CalroNex chart)
         {
-            using (var form = new Form { Width = 500, Height = 500 })
+            chart.Legend.Visible = false;
+            using (Form form = SmithChartHelper.Show(chart, 500, 500))
             {
-                chart.Dock = DockStyle.Fill;
-                chart.Legend.Visible = false;
-                form.Controls.Add(chart);
-                form.Show();
-                Application.DoEvents();
-                var bitmap = new Bitmap(chart.Width, chart.Height);
-                chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, chart.Size));
+                Bitmap bitmap = SmithChartHelper.Draw(chart);
                 form.Controls.Remove(chart);
                 return bitmap;
             }

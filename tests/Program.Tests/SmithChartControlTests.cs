@@ -8,53 +8,23 @@ using System.Windows.Forms;
 using Syncfusion.Windows.Forms;
 using Syncfusion.WinForms.SmithChart;
 using Xunit;
+using static Program.Tests.SmithChartHelper;
 
 namespace Program.Tests
 {
     [Collection("SmithChart")]
     public class SmithChartControlTests
     {
-        public class Z
-        {
-            public double R { get; set; }
-
-            public double X { get; set; }
-        }
-
         private static Form Show(out CalroNex chart, int series = 1)
         {
-            chart = new CalroNex { Dock = DockStyle.Fill, Text = "T" };
-            for (int i = 0; i < series; i++)
+            chart = new CalroNex { Text = "T" };
+            return SmithChartHelper.Show(chart, 400, 400, Enumerable.Range(0, series).Select(i =>
             {
-                chart.Series.Add(new LineSeries { DataSource = new List<Z> { new Z { R = 0.5, X = 0.5 }, new Z { R = 2, X = -1 } }, ResistanceMember = "R", ReactanceMember = "X", LegendText = "S" + i, MarkerVisible = true });
-            }
-
-            var form = new Form { Width = 400, Height = 400, StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };
-            form.Controls.Add(chart);
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
-        private static Bitmap Draw(CalroNex chart)
-        {
-            var bitmap = new Bitmap(chart.Width, chart.Height);
-            chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, chart.Size));
-            return bitmap;
-        }
-
-        private static int Count(Bitmap b, Func<Color, bool> match)
-        {
-            int n = 0;
-            for (int x = 0; x < b.Width; x++)
-            {
-                for (int y = 0; y < b.Height; y++)
-                {
-                    n += match(b.GetPixel(x, y)) ? 1 : 0;
-                }
-            }
-
-            return n;
+                LineSeries s = Series(0.5, 0.5, 2, -1);
+                s.LegendText = "S" + i;
+                s.MarkerVisible = true;
+                return (ChartSeries)s;
+            }).ToArray());
         }
 
         [Fact]

@@ -5,52 +5,23 @@ using System.Linq;
 using System.Windows.Forms;
 using Syncfusion.WinForms.SmithChart;
 using Xunit;
+using static Program.Tests.SmithChartHelper;
 
 namespace Program.Tests
 {
     [Collection("SmithChart")]
     public class SmithChartLegendTests
     {
-        public class Z
-        {
-            public double R { get; set; }
-
-            public double X { get; set; }
-        }
-
         private static Form Show(out CalroNex chart)
         {
-            chart = new CalroNex { Dock = DockStyle.Fill };
-            for (int i = 0; i < 2; i++)
-            {
-                var data = new List<Z> { new Z { R = 0.2, X = i == 0 ? 0.5 : -0.5 }, new Z { R = 1, X = i == 0 ? 2 : -2 }, new Z { R = 3, X = i == 0 ? 1 : -1 } };
-                chart.Series.Add(new LineSeries { DataSource = data, ResistanceMember = "R", ReactanceMember = "X", LegendText = "S" + i });
-            }
-
-            var form = new Form { Width = 500, Height = 400, StartPosition = FormStartPosition.Manual, Location = Point.Empty };
-            form.Controls.Add(chart);
-            form.Show();
-            Application.DoEvents();
-            return form;
+            chart = new CalroNex();
+            LineSeries first = Series(0.2, 0.5, 1, 2, 3, 1), second = Series(0.2, -0.5, 1, -2, 3, -1);
+            first.LegendText = "S0";
+            second.LegendText = "S1";
+            return SmithChartHelper.Show(chart, 500, 400, first, second);
         }
 
-        private static int Pixels(CalroNex chart, Color color)
-        {
-            using (var bitmap = new Bitmap(chart.Width, chart.Height))
-            {
-                chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, chart.Size));
-                int n = 0;
-                for (int x = 0; x < bitmap.Width; x++)
-                {
-                    for (int y = 0; y < bitmap.Height; y++)
-                    {
-                        n += bitmap.GetPixel(x, y).ToArgb() == color.ToArgb() ? 1 : 0;
-                    }
-                }
-
-                return n;
-            }
-        }
+        private static int Pixels(CalroNex chart, Color color) => Count(Draw(chart), p => p.ToArgb() == color.ToArgb());
 
         private static LegendItem[] Items(CalroNex chart)
         {

@@ -6,69 +6,25 @@ using System.Windows.Forms;
 using Syncfusion.WinForms.Controls;
 using Syncfusion.WinForms.SmithChart;
 using Xunit;
+using static Program.Tests.SmithChartHelper;
 
 namespace Program.Tests
 {
     [Collection("SmithChart")]
     public class SmithChartSeriesTests
     {
-        public class Z
-        {
-            public double R { get; set; }
-
-            public double X { get; set; }
-        }
-
         private class Chart : CalroNex
         {
             public void MoveMouse(PointF p) => this.OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, (int)Math.Round(p.X), (int)Math.Round(p.Y), 0));
         }
 
-        // A line series of (r, x) pairs.
-        private static LineSeries Series(params double[] rx) => new LineSeries
-        {
-            DataSource = Enumerable.Range(0, rx.Length / 2).Select(i => new Z { R = rx[2 * i], X = rx[(2 * i) + 1] }).ToList(),
-            ResistanceMember = "R",
-            ReactanceMember = "X",
-        };
-
         private static Form Show(CalroNex chart, params ChartSeries[] series)
         {
-            chart.Dock = DockStyle.Fill;
             chart.Legend.Visible = false;
-            foreach (ChartSeries s in series)
-            {
-                chart.Series.Add(s);
-            }
-
-            var form = new Form { Width = 450, Height = 450 };
-            form.Controls.Add(chart);
-            form.Show();
-            Application.DoEvents();
-            Draw(chart);
-            return form;
+            return SmithChartHelper.Show(chart, 450, 450, series);
         }
 
-        private static Bitmap Draw(CalroNex chart)
-        {
-            var bitmap = new Bitmap(chart.Width, chart.Height);
-            chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, chart.Size));
-            return bitmap;
-        }
-
-        private static int Count(Bitmap b, Color c)
-        {
-            int n = 0;
-            for (int x = 0; x < b.Width; x++)
-            {
-                for (int y = 0; y < b.Height; y++)
-                {
-                    n += b.GetPixel(x, y).ToArgb() == c.ToArgb() ? 1 : 0;
-                }
-            }
-
-            return n;
-        }
+        private static int Count(Bitmap b, Color c) => SmithChartHelper.Count(b, p => p.ToArgb() == c.ToArgb());
 
         private static void Near(CalroNex c, float x, float y, PointF p)
         {
