@@ -126,7 +126,7 @@ namespace OnDocScript
             Imports.Add(new Imports("System.Data", ""));
             Imports.Add(new Imports("System.IO", ""));
             Imports.Add(new Imports("System.Net.Http", "System.Net.Http.dll"));
-            Imports.Add(new Imports("Newtonsoft.JSON", "Newtonsoft.Json.dll"));
+            Imports.Add(new Imports("Newtonsoft.Json", "Newtonsoft.Json.dll"));
         }
 
         public void AddVariable(string name, string value)
@@ -268,7 +268,7 @@ namespace OnDocScript
                         }
                         i++;
                     }
-                    options.AddImports(imports);
+                    options = options.AddImports(imports);
                     options.WithImports(imports);
 
 
@@ -297,7 +297,7 @@ namespace OnDocScript
                                 string[] graphgraphlines = StringSplit(iscript, Environment.NewLine);
 
 
-                                foreach (string line in scriptlines)
+                                foreach (string line in graphgraphlines)
                                 {
                                     if (i2 > 0)
                                     {
@@ -438,7 +438,7 @@ namespace OnDocScript
                                     }
                                     state = CSharpScript.RunAsync(iscript, options).Result;
                                     jj = 1;
-                                    Result = state.ReturnValue.ToString();
+                                    Result = Convert.ToString(state.ReturnValue);
                                 }
                                 catch (Exception ex)
                                 {
@@ -462,7 +462,7 @@ namespace OnDocScript
                                         debugstring += "ContinueWithAsync: " + iscript + Environment.NewLine;
                                     }
                                     state = state.ContinueWithAsync(iscript, options).Result;
-                                    Result = state.ReturnValue.ToString();
+                                    Result = Convert.ToString(state.ReturnValue);
 
                                 }
                                 catch (Exception ex)
@@ -559,7 +559,7 @@ namespace OnDocScript
             Imports.Add(new Imports("System.Data", ""));
             Imports.Add(new Imports("System.IO", ""));
             Imports.Add(new Imports("System.Net.Http", "System.Net.Http.dll"));
-            Imports.Add(new Imports("Newtonsoft.JSON", "Newtonsoft.Json.dll"));
+            Imports.Add(new Imports("Newtonsoft.Json", "Newtonsoft.Json.dll"));
         }
 
         public void AddVariable(string name, string value)
@@ -642,7 +642,7 @@ namespace OnDocScript
                     }
                     i++;
                 }
-                options.AddImports(imports);
+                options = options.AddImports(imports);
                 options.WithImports(imports);
 
 
@@ -652,7 +652,7 @@ namespace OnDocScript
                     ErrorCode = 0;
                     Error = "";
                     result = "";
-                    result = tt.Result.ToString();
+                    result = Convert.ToString(tt.Result);
 
                 }
                 catch (Exception ex)

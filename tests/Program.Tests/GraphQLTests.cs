@@ -72,6 +72,13 @@ namespace Program.Tests
             Assert.Equal(new[] { "Nr", "Name" }, ds.Tables[0].Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new[] { "Muster", "Meier", "Keller" }, ds.Tables[0].Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
 
+            // The URI from a variable.
+            NewScript placeholder = new NewScript(script.Replace(Uri, "&&GraphQLURI&&"));
+            placeholder.AddVariable("TempPath", temp);
+            placeholder.AddVariable("GraphQLURI", Uri);
+            await placeholder.Execute();
+            Assert.Equal("", placeholder.errormessage);
+
             NewScript none = new NewScript(script);
             await none.Execute();
             Assert.Equal("Temporärer Pfad TempPath wurde nicht angegeben", none.errormessage);

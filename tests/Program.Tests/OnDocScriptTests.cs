@@ -42,6 +42,12 @@ namespace Program.Tests
             Script nodll = new Script(Lines("//Name:Nothing;does_not_exist.dll", "1"));
             nodll.ExecuteScript();
             Assert.Equal(400, nodll.ErrorCode);
+
+            // The configured imports (System.IO) apply; a script without a final expression gives "".
+            Script statements = new Script("var name = Path.GetFileName(\"a/b.txt\");");
+            statements.ExecuteScript();
+            Assert.Equal(0, statements.ErrorCode);
+            Assert.Equal("", statements.result);
         }
 
         [Fact]
@@ -63,6 +69,12 @@ namespace Program.Tests
             Assert.Equal("", ns.errormessage);
             Assert.Equal("32", ns.get_scriptresult());
             Assert.Contains("16 * 2", File.ReadAllText(Path.Combine(temp, "scriptdebug.log")));
+
+            // A part of statements only goes on to the next part; the configured imports (System.IO) apply.
+            NewScript statements = new NewScript(Lines("var name = Path.GetFileName(\"a/b.txt\");", "//ScriptPart", "name + \"!\""));
+            await statements.Execute();
+            Assert.Equal("", statements.errormessage);
+            Assert.Equal("b.txt!", statements.get_scriptresult());
         }
 
         [Fact]
