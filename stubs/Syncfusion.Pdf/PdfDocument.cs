@@ -25,10 +25,8 @@ namespace Syncfusion.Pdf
                 dest.AddPages(Pdf.ReadAll(s), 0, int.MaxValue);
         }
 
-        public void ImportPage(PdfLoadedDocument ldDoc, int pageIndex) => ImportPageRange(ldDoc, pageIndex, 1);
-
-        /// <summary>Imports count pages from startIndex on (0-based), as far as the document reaches.</summary>
-        public void ImportPageRange(PdfLoadedDocument ldDoc, int startIndex, int count) => AddPages(ldDoc.Current(), startIndex, count);
+        /// <summary>Imports the pages from startIndex to endIndex (0-based, both included), as far as the document reaches.</summary>
+        public void ImportPageRange(PdfLoadedDocument ldDoc, int startIndex, int endIndex) => AddPages(ldDoc.Current(), startIndex, endIndex - startIndex + 1);
 
         void AddPages(byte[] data, int start, int count)
         {

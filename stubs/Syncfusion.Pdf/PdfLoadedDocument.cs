@@ -18,7 +18,6 @@ namespace Syncfusion.Pdf.Parsing
     /// <summary>An existing PDF, opened from a stream, to draw on, add pages to, search and save.</summary>
     public class PdfLoadedDocument
     {
-        readonly Stream source;
         byte[] data;
         internal Sharp.PdfDocument doc;
         internal bool dirty;
@@ -26,7 +25,6 @@ namespace Syncfusion.Pdf.Parsing
 
         public PdfLoadedDocument(Stream file)
         {
-            source = file;
             data = Pdf.ReadAll(file);
             doc = Pdf.Open(data, PdfDocumentOpenMode.Modify);
             Pages = new PdfLoadedPageCollection(this);
@@ -52,11 +50,10 @@ namespace Syncfusion.Pdf.Parsing
 
         internal byte[] Current() { Commit(false); return data; }
 
-        /// <summary>Saves the document; saved into the stream it was loaded from, it replaces that stream's content.</summary>
+        /// <summary>Writes the document into the stream at its position.</summary>
         public void Save(Stream stream)
         {
             Commit(true);
-            if (stream == source && stream.CanSeek) { stream.Position = 0; stream.SetLength(0); }
             stream.Write(data, 0, data.Length);
         }
 

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using Database;
 using Model;
 using PdfSharpCore.Drawing;
@@ -118,6 +120,18 @@ namespace Program.Tests
                         && f.Value.Bottom <= w.BoundingBox.Bottom + 0.5 && f.Value.Top >= w.BoundingBox.Top - 0.5);
                 Assert.Contains(filled, f => f.Item1.Item3 > f.Item1.Item1); // the light blue envelope window
             }
+
+            // Split at the second page: the first document up to the split page, the second one the rest.
+            Dokument("vs-split-typ", 9205, new byte[0], "0",
+                "<versandscript><Split_Doc>TRENNEN</Split_Doc><dokuments><vsdokument /><vsdokument /></dokuments></versandscript>");
+            byte[] split = Convert.FromBase64String(Prepare("vs-script", Pdf("eins", "zwei TRENNEN", "drei", "vier"), new serienbrief { dokumenttypnr = 9205 }));
+            Assert.Single(Regex.Matches(Encoding.ASCII.GetString(split), "%PDF-")); // one PDF, the merged one as PDF/A
+            string[] texts;
+            using (PdfDocument d = PdfDocument.Open(split))
+                texts = d.GetPages().Select(Text).ToArray();
+            Assert.Equal(4, texts.Length);
+            for (int i = 0; i < 4; i++)
+                Assert.StartsWith(new[] { "eins", "zwei", "drei", "vier" }[i], texts[i]);
         }
 
         [Fact]

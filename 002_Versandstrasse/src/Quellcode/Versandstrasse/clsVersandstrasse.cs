@@ -337,6 +337,7 @@ namespace Versandstrasse
                     newDocument.Save(mem);
                     PdfLoadedDocument loaded = new PdfLoadedDocument(mem);
                     loaded.ConvertToPDFA(PdfConformanceLevel.Pdf_A1B);
+                    mem = new MemoryStream();
                     loaded.Save(mem);
                     byte[] result = mem.ToArray();
 
@@ -402,8 +403,8 @@ namespace Versandstrasse
 
                 if (resultdict[page].Count > 0)
                 {
-                    doc1.ImportPage(loaded, page);
-                    doc2.ImportPageRange(loaded, page + 1, loaded.Pages.Count - (page + 1));
+                    doc1.ImportPageRange(loaded, 0, page);
+                    doc2.ImportPageRange(loaded, page + 1, loaded.Pages.Count - 1);
 
 
 
