@@ -139,11 +139,20 @@ namespace Program.Tests
                 AccessibleObject legend = root.GetChild(0);
                 Assert.Equal(2, legend.GetChildCount());
                 Assert.Equal("LegendItem1", legend.GetChild(1).Name);
+                Control item = chart.Legend.LegendLayout.Controls[1];
+                Assert.Equal(item.RectangleToScreen(item.ClientRectangle), legend.GetChild(1).Bounds);
                 AccessibleObject series = root.GetChild(1).GetChild(1);
                 Assert.Equal("Series1", series.Name);
                 Assert.Equal(2, series.GetChildCount());
                 Assert.Equal("DataPoint1", series.GetChild(1).Name);
                 Assert.Equal(new Size(8, 8), series.GetChild(1).Bounds.Size);
+
+                // Other controls on the chart are no children; without a text there is no title.
+                chart.Controls.Add(new Label());
+                Assert.Equal(3, root.GetChildCount());
+                chart.Text = "";
+                Assert.Equal(2, root.GetChildCount());
+                Assert.Null(root.GetChild(2));
             }
         }
 

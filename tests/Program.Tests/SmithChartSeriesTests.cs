@@ -76,6 +76,11 @@ namespace Program.Tests
                 }
 
                 Assert.Contains(b.DataLabel.LabelRegions, l => l.IsVisible);
+
+                // The labels' text in their ForeColor.
+                Color colour = Color.FromArgb(0, 255, 0);
+                a.DataLabel.ForeColor = colour;
+                Assert.True(Count(Draw(chart), colour) > 10);
             }
         }
 

@@ -92,8 +92,8 @@ namespace Syncfusion.WinForms.SmithChart
                 count++;
             }
 
-            int chartControlCount = calroNex.Controls.Count;
-            count += chartControlCount;
+            // The legend, whatever other controls the chart hosts.
+            count++;
             return count;
         }
 
@@ -109,7 +109,7 @@ namespace Syncfusion.WinForms.SmithChart
                 return GetChartAreaAccessibleObject();
             }
 
-            if (index == 2)
+            if (index == 2 && !string.IsNullOrEmpty(calroNex.Text))
             {
                 return GetChartTitleAccessibleObject();
             }
@@ -455,8 +455,8 @@ namespace Syncfusion.WinForms.SmithChart
             get
             {
                 Rectangle rect = (chart.Legend.LegendControl.Controls[0] as FlowLayoutPanel).Controls[index].Bounds;
-                Rectangle screen = (chart.Legend.LegendControl.Controls[0] as FlowLayoutPanel).Controls[index].RectangleToScreen(rect);
-                return chart.RectangleToScreen(screen);
+                Rectangle screen = (chart.Legend.LegendControl.Controls[0] as FlowLayoutPanel).RectangleToScreen(rect);
+                return screen;
             }
         }
     }

@@ -199,8 +199,8 @@ namespace Syncfusion.WinForms.SmithChart
             for (int i = 0; i < Series.PointsRegion.Count; i++)
             {
                 Color textBackColor = this.BackColor != Color.Empty ? this.BackColor : Utils.GetSegmentColor(Series, i);
-                Brush textForeColor = Utils.GetLuminanceColor(textBackColor);
-                SizeF scaledBorderSize = Utils.GetDpiSize(new SizeF(LabelRegions[i].Width, LabelRegions[i].Height));
+                Brush textForeColor = this.ForeColor != Color.Empty ? new SolidBrush(this.ForeColor) : Utils.GetLuminanceColor(textBackColor);
+                SizeF scaledBorderSize = new SizeF(LabelRegions[i].Width, LabelRegions[i].Height);
                 RectangleF dltextRect = new RectangleF(LabelRegions[i].X, LabelRegions[i].Y - pixel, scaledBorderSize.Width, scaledBorderSize.Height + pixel);
                 if (LabelRegions[i].IsVisible)
                 {
