@@ -375,6 +375,7 @@ namespace OnDocScript
                                     debugstring += data.ToString() + Environment.NewLine;
                                 }
 
+                                QLRESULTS.Clear();
                                 ParseJson(data);
 
                                 string firstcol = cols[0];

@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using OnDocScript;
@@ -43,6 +44,16 @@ namespace Program.Tests
                 "QUERYResult=SingleString:name"), "1002");
             Assert.Equal("Meier", ql.resultstring);
             Assert.Equal(0, ql.resultdatatable.Rows.Count);
+
+            // A second query on the same instance: its own result only.
+            await ql.rungraphql(Lines("URI=" + Uri, "QUERY={ partner(partnernr: &&Partnernr&&) { name } }",
+                "QUERYResult=SingleString:name"), "1003");
+            Assert.Equal("Keller", ql.resultstring);
+
+            // An endpoint that answers with an error status: its status as the error.
+            var error = await Assert.ThrowsAsync<HttpRequestException>(() => ql.rungraphql(Lines("URI=" + Uri + "x",
+                "QUERY={ partners { name } }", "QUERYResult=name"), ""));
+            Assert.Equal("Fehler: NotFound", error.Message);
         }
 
         [Fact]

@@ -112,6 +112,7 @@ namespace OnDocScriptGraphQL
                 dt.Columns.Add(t.columntitle);
             }
             dynamic data = JObject.Parse(result);
+            QLRESULTS.Clear();
             ParseJson(data);
 
             string firstcol = cols[0];
@@ -249,8 +250,8 @@ namespace OnDocScriptGraphQL
                 }
                 else
                 {
-                    // Falls ein Fehler auftritt, gebe einen Fehlercode zurück
-                    return $"Fehler: {response.StatusCode}";
+                    // Falls ein Fehler auftritt, den Fehlercode als Ausnahme melden
+                    throw new HttpRequestException($"Fehler: {response.StatusCode}");
                 }
             }
         }
