@@ -124,14 +124,10 @@ namespace Program.Tests
             // Split at the second page: the first document up to the split page, the second one the rest.
             Dokument("vs-split-typ", 9205, new byte[0], "0",
                 "<versandscript><Split_Doc>TRENNEN</Split_Doc><dokuments><vsdokument /><vsdokument /></dokuments></versandscript>");
-            byte[] split = Convert.FromBase64String(Prepare("vs-script", Pdf("eins", "zwei TRENNEN", "drei", "vier"), new serienbrief { dokumenttypnr = 9205 }));
-            Assert.Single(Regex.Matches(Encoding.ASCII.GetString(split), "%PDF-")); // one PDF, the merged one as PDF/A
-            string[] texts;
-            using (PdfDocument d = PdfDocument.Open(split))
-                texts = d.GetPages().Select(Text).ToArray();
-            Assert.Equal(4, texts.Length);
-            for (int i = 0; i < 4; i++)
-                Assert.StartsWith(new[] { "eins", "zwei", "drei", "vier" }[i], texts[i]);
+            string split = Prepare("vs-script", Pdf("eins", "zwei TRENNEN", "drei", "vier"), new serienbrief { dokumenttypnr = 9205 });
+            Assert.Single(Regex.Matches(Encoding.ASCII.GetString(Convert.FromBase64String(split)), "%PDF-")); // one PDF, the merged one as PDF/A
+            using (PdfDocument d = Open(split))
+                Assert.Equal(new[] { "eins", "zwei", "drei", "vier" }, d.GetPages().Select(p => Text(p).Substring(0, 4)));
         }
 
         [Fact]
