@@ -455,8 +455,7 @@ namespace Syncfusion.WinForms.SmithChart
             get
             {
                 Rectangle rect = (chart.Legend.LegendControl.Controls[0] as FlowLayoutPanel).Controls[index].Bounds;
-                Rectangle screen = (chart.Legend.LegendControl.Controls[0] as FlowLayoutPanel).RectangleToScreen(rect);
-                return screen;
+                return (chart.Legend.LegendControl.Controls[0] as FlowLayoutPanel).RectangleToScreen(rect);
             }
         }
     }
