@@ -18,6 +18,6 @@ pg() { runuser -u postgres -- psql -q -v ON_ERROR_STOP=1 "$@"; }
 pg -tAc "select 1 from pg_roles where rolname = 'ondoc'" | grep -q 1 || pg -c "create role ondoc login password 'ondoc'"
 pg -tAc "select 1 from pg_database where datname = 'ondoc'" | grep -q 1 || pg -c "create database ondoc owner ondoc"
 PGPASSWORD=ondoc PGOPTIONS='-c client_min_messages=warning' psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U ondoc -d ondoc \
-  -f 002_Versandstrasse/src/Quellcode/Database/ondoc_schema.sql
+  -f src/Database/ondoc_schema.sql
 export ONDOC_CONNECTIONSTRING="Host=127.0.0.1;Username=ondoc;Password=ondoc;Database=ondoc"
 xvfb-run -a dotnet test Program.slnx --no-build -nologo
