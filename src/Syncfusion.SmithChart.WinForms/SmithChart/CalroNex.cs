@@ -15,16 +15,6 @@ using Syncfusion.Windows.Forms.Events;
 using Syncfusion.WinForms.Controls;
 using Syncfusion.WinForms.Controls.Enums;
 using Syncfusion.WinForms.Theme;
-using T_AccessibleObject = System.Windows.Forms.AccessibleObject;
-using T_Color = System.Drawing.Color;
-using T_ControlStyles = System.Windows.Forms.ControlStyles;
-using T_Font = System.Drawing.Font;
-using T_FontStyle = System.Drawing.FontStyle;
-using T_Pen = System.Drawing.Pen;
-using T_Point = System.Drawing.Point;
-using T_Size = System.Drawing.Size;
-using T_SolidBrush = System.Drawing.SolidBrush;
-using T_StringAlignment = System.Drawing.StringAlignment;
 
 namespace Syncfusion.WinForms.SmithChart
 {
@@ -37,13 +27,13 @@ namespace Syncfusion.WinForms.SmithChart
     public class CalroNex : BaseControl
     {
         #region Private fields
-        private T_StringAlignment titleAlignment = T_StringAlignment.Center;
+        private StringAlignment titleAlignment = StringAlignment.Center;
 
         private string text = string.Empty;
 
         private float radius = 0.95f;
 
-        private T_Font font = new T_Font("Segoe UI", 16, T_FontStyle.Bold);
+        private Font font = new Font("Segoe UI", 16, FontStyle.Bold);
 
         private ChartLegend legend;
 
@@ -63,7 +53,7 @@ namespace Syncfusion.WinForms.SmithChart
 
         private ChartStyle style;
 
-        private T_Point previousPoint = new T_Point(0,0);
+        private Point previousPoint = new Point(0,0);
 
         private SfToolTip toolTip;
 
@@ -90,8 +80,8 @@ namespace Syncfusion.WinForms.SmithChart
         /// </summary>
         public CalroNex()
         {
-            this.Size = new T_Size(400, 300);
-            this.SetStyle(T_ControlStyles.UserPaint | T_ControlStyles.Selectable | T_ControlStyles.SupportsTransparentBackColor | T_ControlStyles.AllPaintingInWmPaint | T_ControlStyles.EnableNotifyMessage | T_ControlStyles.DoubleBuffer, true);
+            this.Size = new Size(400, 300);
+            this.SetStyle(ControlStyles.UserPaint | ControlStyles.Selectable | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.EnableNotifyMessage | ControlStyles.DoubleBuffer, true);
 
             this.style = new ChartStyle(new SmithChartStyleInfoIdentity(this));
             this.style.HorizontalAxisStyle = new AxisStyle();
@@ -239,8 +229,8 @@ namespace Syncfusion.WinForms.SmithChart
         /// Specifies the alignment for the chart text.
         /// </summary>
         [Description("Specifies the alignment for the chart text.")]
-        [DefaultValue(T_StringAlignment.Center)]
-        public T_StringAlignment TitleAlignment
+        [DefaultValue(StringAlignment.Center)]
+        public StringAlignment TitleAlignment
         {
             get
             {
@@ -254,14 +244,14 @@ namespace Syncfusion.WinForms.SmithChart
                 {
                     switch (value)
                     {
-                        case T_StringAlignment.Near:
-                            this.InternalTitleAlignment = T_StringAlignment.Far;
+                        case StringAlignment.Near:
+                            this.InternalTitleAlignment = StringAlignment.Far;
                             break;
-                        case T_StringAlignment.Center:
-                            this.InternalTitleAlignment = T_StringAlignment.Center;
+                        case StringAlignment.Center:
+                            this.InternalTitleAlignment = StringAlignment.Center;
                             break;
-                        case T_StringAlignment.Far:
-                            this.InternalTitleAlignment = T_StringAlignment.Near;
+                        case StringAlignment.Far:
+                            this.InternalTitleAlignment = StringAlignment.Near;
                             break;
                     }
                 }
@@ -418,8 +408,8 @@ namespace Syncfusion.WinForms.SmithChart
         /// <summary>
         /// Gets or sets the font for chart text.
         /// </summary>
-        [DefaultValue(typeof(T_Font), "Segoe UI Semibold, 16f")]
-        public override T_Font Font
+        [DefaultValue(typeof(Font), "Segoe UI Semibold, 16f")]
+        public override Font Font
         {
             get
             {
@@ -440,7 +430,7 @@ namespace Syncfusion.WinForms.SmithChart
         /// Gets or sets the foreground color of the chart area.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override T_Color ForeColor
+        public override Color ForeColor
         {
             get
             {
@@ -462,7 +452,7 @@ namespace Syncfusion.WinForms.SmithChart
         /// Gets or sets the background color of the chart area.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override T_Color BackColor
+        public override Color BackColor
         {
             get
             {
@@ -491,7 +481,7 @@ namespace Syncfusion.WinForms.SmithChart
         }
 
         [Description("Specifies the border color for chart area.")]
-        internal T_Color ChartAreaBorderColor
+        internal Color ChartAreaBorderColor
         {
             get
             {
@@ -509,7 +499,7 @@ namespace Syncfusion.WinForms.SmithChart
         }
 
         [Description("Specifies the back color for chart area.")]
-        internal T_Color ChartAreaBackColor
+        internal Color ChartAreaBackColor
         {
             get { return this.style.ChartAreaBackColor; }
         }
@@ -518,7 +508,7 @@ namespace Syncfusion.WinForms.SmithChart
         /// Gets or sets the title alignment, to support right to left layout.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        internal T_StringAlignment InternalTitleAlignment { get; set; }
+        internal StringAlignment InternalTitleAlignment { get; set; }
 
         /// <summary>
         /// Gets or sets smith chart rendering mode, to support right to left layout.
@@ -699,7 +689,7 @@ namespace Syncfusion.WinForms.SmithChart
         /// </summary>
         /// <param name="mousePosition">Instance of mouse position.</param>
         /// <param name="series">Instance of Chart Series.</param>
-        internal void UpdateToolTip(T_Point mousePosition, ChartSeries series)
+        internal void UpdateToolTip(Point mousePosition, ChartSeries series)
         {
             List<PointRegion> pointsRegion = series.PointsRegion;
 
@@ -731,7 +721,7 @@ namespace Syncfusion.WinForms.SmithChart
                         var toolTipItem = this.toolTipInfo.Items[0];
                         string format = string.IsNullOrEmpty(series.TooltipFormat) ? ChartSeries.DefaulTooltipFormat : series.TooltipFormat;
 
-                        T_Color segmentColor = Utils.GetSegmentColor(series, this.Series.IndexOf(series));
+                        Color segmentColor = Utils.GetSegmentColor(series, this.Series.IndexOf(series));
 
                         System.Drawing.Brush ForeColor = Utils.GetLuminanceColor(segmentColor);
 
@@ -852,7 +842,7 @@ namespace Syncfusion.WinForms.SmithChart
 
                 if (series.TooltipVisible == true)
                 {
-                    this.UpdateToolTip(new T_Point(e.X, e.Y), series);
+                    this.UpdateToolTip(new Point(e.X, e.Y), series);
 
                     if (series.IsTooltipVisible == true)
                     {
@@ -874,7 +864,7 @@ namespace Syncfusion.WinForms.SmithChart
             }
         }
 
-        protected override T_AccessibleObject CreateAccessibilityInstance()
+        protected override AccessibleObject CreateAccessibilityInstance()
         {
             if (this.AccessibilityEnabled)
             {
@@ -1008,11 +998,11 @@ namespace Syncfusion.WinForms.SmithChart
         /// <param name="xOffset">X-Offset</param>
         /// <param name="yOffset">Y-Offset</param>
         /// <returns>Tooltip position.</returns>
-        private static T_Point CalculateTooltipPosition(ToolTipInfo info, PointF point, float xOffset, float yOffset)
+        private static Point CalculateTooltipPosition(ToolTipInfo info, PointF point, float xOffset, float yOffset)
         {
             int offsetX = (int)xOffset;
             int offsetY = (int)yOffset;
-            var position = T_Point.Round(point);
+            var position = Point.Round(point);
 
             switch (info.ToolTipLocation)
             {
@@ -1061,7 +1051,7 @@ namespace Syncfusion.WinForms.SmithChart
         private void UpdateTooltipLocation(ChartSeries series, ToolTipInfo info, PointF pointPosition)
         {
             PointF point;
-            T_Size size = this.toolTip.ToolTipControl.Size;
+            Size size = this.toolTip.ToolTipControl.Size;
             RectangleF chartAreaRect = this.ChartAreaRect;
 
             point = new PointF(pointPosition.X - size.Width / 2, pointPosition.Y - size.Height);
@@ -1128,7 +1118,7 @@ namespace Syncfusion.WinForms.SmithChart
                 LineAlignment = StringAlignment.Center
             };
 
-            using (var pen = new T_Pen(this.ForeColor))
+            using (var pen = new Pen(this.ForeColor))
             {
                 g.DrawString(this.Text, this.Font, pen.Brush, this.ChartTitleRect, spFormat);
             }
@@ -1140,12 +1130,12 @@ namespace Syncfusion.WinForms.SmithChart
         /// <param name="g">Instance of Graphics.</param>
         private void DrawChartArea(Graphics g)
         {
-            using (var pen = new T_Pen(ChartAreaBorderColor, ChartAreaBorderWidth))
+            using (var pen = new Pen(ChartAreaBorderColor, ChartAreaBorderWidth))
             {
                 g.DrawRectangle(pen, ChartAreaRect.Left, ChartAreaRect.Top, ChartAreaRect.Width, ChartAreaRect.Height);
             }
 
-            g.FillRectangle(new T_SolidBrush(ChartAreaBackColor), this.ChartAreaRect);
+            g.FillRectangle(new SolidBrush(ChartAreaBackColor), this.ChartAreaRect);
         }
 
         /// <summary>
@@ -1215,14 +1205,14 @@ namespace Syncfusion.WinForms.SmithChart
 
             switch (this.TitleAlignment)
             {
-                case T_StringAlignment.Near:
-                    this.InternalTitleAlignment = T_StringAlignment.Far;
+                case StringAlignment.Near:
+                    this.InternalTitleAlignment = StringAlignment.Far;
                     break;
-                case T_StringAlignment.Center:
-                    this.InternalTitleAlignment = T_StringAlignment.Center;
+                case StringAlignment.Center:
+                    this.InternalTitleAlignment = StringAlignment.Center;
                     break;
-                case T_StringAlignment.Far:
-                    this.InternalTitleAlignment = T_StringAlignment.Near;
+                case StringAlignment.Far:
+                    this.InternalTitleAlignment = StringAlignment.Near;
                     break;
             }
 
