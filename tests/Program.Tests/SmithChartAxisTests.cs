@@ -42,7 +42,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void J13_GridlinesAndAxisLinesInStyleColours_MirroredForAdmittance()
+        public void GridlinesAndAxisLinesInStyleColours_MirroredForAdmittance()
         {
             foreach (RenderingMode mode in new[] { RenderingMode.Impedance, RenderingMode.Admittance })
             {

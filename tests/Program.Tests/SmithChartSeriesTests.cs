@@ -33,7 +33,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void J14_PointsOnTheChartCircle_PaletteColours_HiddenSeriesNotDrawn()
+        public void PointsOnTheChartCircle_PaletteColours_HiddenSeriesNotDrawn()
         {
             var chart = new CalroNex();
             LineSeries s = Series(1, 0, 0, 0, 0, 1);
@@ -60,7 +60,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void J14_CollidingDataLabelsAreMovedApartOrHidden()
+        public void CollidingDataLabelsAreMovedApartOrHidden()
         {
             var chart = new CalroNex();
             LineSeries a = Series(0.5, 0.5, 2, -1, 1, 0), b = Series(0.5, 0.5, 2, -1, 1, 0);
@@ -85,7 +85,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void J16_TooltipTextFromFormat_OpeningHandlerChangesTextAndStyle()
+        public void TooltipTextFromFormat_OpeningHandlerChangesTextAndStyle()
         {
             var chart = new Chart();
             LineSeries s = Series(1, 0, 0.5, 0.5);
