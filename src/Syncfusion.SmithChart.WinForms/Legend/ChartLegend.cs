@@ -837,59 +837,59 @@ namespace Syncfusion.WinForms.SmithChart
             StringAlignment legendAlignment = this.Chart.RightToLeft == RightToLeft.Yes ? this.InternalLegendAlignment : this.Alignment;
             for (int i = 0; i < this.LegendLayout.Controls.Count; i++)
             {
-                LegendItem chartLegegndItem = this.LegendLayout.Controls[i] as LegendItem;
-                if (chartLegegndItem.Row == this.RowCount)
+                LegendItem chartLegendItem = this.LegendLayout.Controls[i] as LegendItem;
+                if (chartLegendItem.Row == this.RowCount)
                 {
-                    int top = chartLegegndItem.Row != 0 ? 0 : this.Spacing;
-                    if (chartLegegndItem.Column == 0)
+                    int top = chartLegendItem.Row != 0 ? 0 : this.Spacing;
+                    if (chartLegendItem.Column == 0)
                     {
-                        chartLegegndItem.Margin = new System.Windows.Forms.Padding(this.Spacing, top, this.ItemSpacing, this.Spacing);
+                        chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, top, this.ItemSpacing, this.Spacing);
                     }
                     else
                     {
                         if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, top, this.Spacing, this.Spacing);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, top, this.Spacing, this.Spacing);
                         }
                         else
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, top, this.ItemSpacing, this.Spacing);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, top, this.ItemSpacing, this.Spacing);
                         }
                     }
                 }
-                else if (chartLegegndItem.Row == 0)
+                else if (chartLegendItem.Row == 0)
                 {
-                    if (chartLegegndItem.Column == 0)
+                    if (chartLegendItem.Column == 0)
                     {
-                        chartLegegndItem.Margin = new System.Windows.Forms.Padding(this.Spacing, this.Spacing, this.ItemSpacing, 3);
+                        chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, this.Spacing, this.ItemSpacing, 3);
                     }
                     else
                     {
                         if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, this.Spacing, 3);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, this.Spacing, 3);
                         }
                         else
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, this.ItemSpacing, 3);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, this.ItemSpacing, 3);
                         }
                     }
                 }
                 else
                 {
-                    if (chartLegegndItem.Column == 0)
+                    if (chartLegendItem.Column == 0)
                     {
-                        chartLegegndItem.Margin = new System.Windows.Forms.Padding(this.Spacing, 0, this.ItemSpacing, 3);
+                        chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, 0, this.ItemSpacing, 3);
                     }
                     else
                     {
                         if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, 0, this.Spacing, 3);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, 0, this.Spacing, 3);
                         }
                         else
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, 0, this.ItemSpacing, 3);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, 0, this.ItemSpacing, 3);
                         }
                     }
                 }
@@ -1004,59 +1004,59 @@ namespace Syncfusion.WinForms.SmithChart
             StringAlignment legendAlignment = this.Chart.RightToLeft == RightToLeft.Yes ? this.InternalLegendAlignment : this.Alignment;
             for (int i = 0; i < this.LegendLayout.Controls.Count; i++)
             {
-                LegendItem chartLegegndItem = this.LegendLayout.Controls[i] as LegendItem;
-                if (chartLegegndItem.Column == this.ColumnCount)
+                LegendItem chartLegendItem = this.LegendLayout.Controls[i] as LegendItem;
+                if (chartLegendItem.Column == this.ColumnCount)
                 {
-                    int top = chartLegegndItem.Column != 0 ? 0 : this.Spacing;
-                    if (chartLegegndItem.Row == 0)
+                    int top = chartLegendItem.Column != 0 ? 0 : this.Spacing;
+                    if (chartLegendItem.Row == 0)
                     {
-                        chartLegegndItem.Margin = new System.Windows.Forms.Padding(top, this.Spacing, this.Spacing, this.ItemSpacing);
+                        chartLegendItem.Margin = new System.Windows.Forms.Padding(top, this.Spacing, this.Spacing, this.ItemSpacing);
                     }
                     else
                     {
                         if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(top, 0, this.Spacing, this.Spacing);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(top, 0, this.Spacing, this.Spacing);
                         }
                         else
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(top, 0, this.Spacing, this.ItemSpacing);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(top, 0, this.Spacing, this.ItemSpacing);
                         }
                     }
                 }
-                else if (chartLegegndItem.Column == 0)
+                else if (chartLegendItem.Column == 0)
                 {
-                    if (chartLegegndItem.Row == 0)
+                    if (chartLegendItem.Row == 0)
                     {
-                        chartLegegndItem.Margin = new System.Windows.Forms.Padding(this.Spacing, this.Spacing, 0, this.ItemSpacing);
+                        chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, this.Spacing, 0, this.ItemSpacing);
                     }
                     else
                     {
                         if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(this.Spacing, 0, 0, this.Spacing);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, 0, 0, this.Spacing);
                         }
                         else
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(this.Spacing, 0, 0, this.ItemSpacing);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, 0, 0, this.ItemSpacing);
                         }
                     }
                 }
                 else
                 {
-                    if (chartLegegndItem.Row == 0)
+                    if (chartLegendItem.Row == 0)
                     {
-                        chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, 0, this.ItemSpacing);
+                        chartLegendItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, 0, this.ItemSpacing);
                     }
                     else
                     {
                         if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, 0, 0, this.Spacing);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, 0, 0, this.Spacing);
                         }
                         else
                         {
-                            chartLegegndItem.Margin = new System.Windows.Forms.Padding(0, 0, 0, this.ItemSpacing);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, 0, 0, this.ItemSpacing);
                         }
                     }
                 }

@@ -49,7 +49,7 @@ namespace Syncfusion.WinForms.SmithChart
 
         private List<DataLabelRegion> allChartPoints;
 
-        private DataLabelRegion previouseLabel;
+        private DataLabelRegion previousLabel;
 
         private ChartStyle style;
 
@@ -1612,15 +1612,15 @@ namespace Syncfusion.WinForms.SmithChart
                     switch (count)
                     {
                         case 0:
-                            this.previouseLabel = label;
-                            lastLabel.X = this.previouseLabel.X + this.previouseLabel.Width / 2 + lastLabel.Width / 2 + offset;
+                            this.previousLabel = label;
+                            lastLabel.X = this.previousLabel.X + this.previousLabel.Width / 2 + lastLabel.Width / 2 + offset;
                             count++;
                             lastLabel.Position = "right";
                             this.CompareDataLabels(index, points, count);
                             break;
                         case 1:
                             ResetPositions(lastLabel);
-                            lastLabel.X = this.previouseLabel.X + this.previouseLabel.Width / 2 + lastLabel.Width / 2 + offset;
+                            lastLabel.X = this.previousLabel.X + this.previousLabel.Width / 2 + lastLabel.Width / 2 + offset;
                             lastLabel.Y = lastLabel.Location.Y + lastLabel.Height / 2;
                             lastLabel.Position = "rightBottom";
                             count++;
@@ -1635,7 +1635,7 @@ namespace Syncfusion.WinForms.SmithChart
                             break;
                         case 3:
                             ResetPositions(lastLabel);
-                            lastLabel.X = this.previouseLabel.X - this.previouseLabel.Width / 2 - lastLabel.Width / 2 - offset;
+                            lastLabel.X = this.previousLabel.X - this.previousLabel.Width / 2 - lastLabel.Width / 2 - offset;
                             lastLabel.Y = lastLabel.Location.Y + lastLabel.Height / 2;
                             lastLabel.Position = "leftBottom";
                             count++;
@@ -1643,30 +1643,30 @@ namespace Syncfusion.WinForms.SmithChart
                             break;
                         case 4:
                             ResetPositions(lastLabel);
-                            lastLabel.X = this.previouseLabel.X - this.previouseLabel.Width / 2 - lastLabel.Width / 2 - offset;
+                            lastLabel.X = this.previousLabel.X - this.previousLabel.Width / 2 - lastLabel.Width / 2 - offset;
                             lastLabel.Position = "left";
                             count++;
                             this.CompareDataLabels(index, points, count);
                             break;
                         case 5:
                             ResetPositions(lastLabel);
-                            lastLabel.Y = this.previouseLabel.Y - (lastLabel.Height + offset);
+                            lastLabel.Y = this.previousLabel.Y - (lastLabel.Height + offset);
                             count++;
                             lastLabel.Position = "top";
                             this.CompareDataLabels(index, points, count);
                             break;
                         case 6:
                             ResetPositions(lastLabel);
-                            lastLabel.X = this.previouseLabel.X + this.previouseLabel.Width / 2 + lastLabel.Width / 2 + offset;
-                            lastLabel.Y = this.previouseLabel.Y - lastLabel.Height - offset;
+                            lastLabel.X = this.previousLabel.X + this.previousLabel.Width / 2 + lastLabel.Width / 2 + offset;
+                            lastLabel.Y = this.previousLabel.Y - lastLabel.Height - offset;
                             lastLabel.Position = "rightTop";
                             count++;
                             this.CompareDataLabels(index, points, count);
                             break;
                         case 7:
                             ResetPositions(lastLabel);
-                            lastLabel.X = this.previouseLabel.X - this.previouseLabel.Width / 2 - lastLabel.Width / 2 - offset;
-                            lastLabel.Y = this.previouseLabel.Y - lastLabel.Height - offset;
+                            lastLabel.X = this.previousLabel.X - this.previousLabel.Width / 2 - lastLabel.Width / 2 - offset;
+                            lastLabel.Y = this.previousLabel.Y - lastLabel.Height - offset;
                             lastLabel.Position = "leftTop";
                             count++;
                             this.CompareDataLabels(index, points, count);

@@ -234,12 +234,12 @@ namespace Syncfusion.WinForms.SmithChart
             List<PointRegion> region = Series.PointsRegion;
             for (int i = 0; i < count; i++)
             {
-                var linerRegion = this.ConnectorLines[i];
-                Color lineColor = this.BackColor != Color.Empty ? this.BackColor : Utils.GetSegmentColor(Series, linerRegion.PointIndex);
+                var lineRegion = this.ConnectorLines[i];
+                Color lineColor = this.BackColor != Color.Empty ? this.BackColor : Utils.GetSegmentColor(Series, lineRegion.PointIndex);
                 float x1, x2, y1, y2;
-                x1 = region[linerRegion.PointIndex].Point.X;
-                y1 = region[linerRegion.PointIndex].Point.Y;
-                var location = ConnectorLinePosition(linerRegion, linerRegion.Position);
+                x1 = region[lineRegion.PointIndex].Point.X;
+                y1 = region[lineRegion.PointIndex].Point.Y;
+                var location = ConnectorLinePosition(lineRegion, lineRegion.Position);
                 x2 = location.X;
                 y2 = location.Y;
                 using (Pen pen = new Pen(lineColor, 1.0f))
