@@ -755,9 +755,6 @@ namespace Versandstrasse
         public System.Drawing.Image DrawText(Color foreColor, Color backColor, string fontName, int fontSize, string txt, int width, int height, string zusatz, string zusatzfontname, int zusatzfontsize, int rotation)
         {
 
-            var a = txt;
-            a = txt;
-
             System.Drawing.Bitmap canvas = new System.Drawing.Bitmap(width, height);
             System.Drawing.Graphics graphic = System.Drawing.Graphics.FromImage(canvas);
             Font drawFont = new Font(fontName, fontSize);
@@ -769,7 +766,7 @@ namespace Versandstrasse
 
             System.Drawing.SolidBrush backBrush = new System.Drawing.SolidBrush(backColor);
             graphic.FillRectangle(backBrush, 0, 0, width, height);
-            graphic.DrawString(a, drawFont, foreBrush, drawPoint);
+            graphic.DrawString(txt, drawFont, foreBrush, drawPoint);
 
 
             return RotateImage(canvas, rotation, true, true, Color.White);
@@ -790,8 +787,8 @@ namespace Versandstrasse
             float nPercentW = 0;
             float nPercentH = 0;
 
-            nPercentW = ((float)size.Width / (float)sourceWidth);
-            nPercentH = ((float)size.Height / (float)sourceHeight);
+            nPercentW = ((float)size.Width / sourceWidth);
+            nPercentH = ((float)size.Height / sourceHeight);
 
             nPercent = Math.Min(nPercentW, nPercentH);
 
@@ -799,13 +796,13 @@ namespace Versandstrasse
             int destHeight = (int)(sourceHeight * nPercent);
 
             System.Drawing.Bitmap b = new System.Drawing.Bitmap(destWidth, destHeight);
-            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage((System.Drawing.Image)b);
+            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
             g.Dispose();
 
-            return (System.Drawing.Image)b;
+            return b;
         }
 
 
