@@ -1363,9 +1363,7 @@ namespace Syncfusion.WinForms.SmithChart
             if (!string.IsNullOrEmpty(this.Text))
             {
                 offsetWidth = 10;
-                var label = new Label();
-                label.Text = this.Text;
-                chartTextSize = g.MeasureString(label.Text, this.Font);
+                chartTextSize = g.MeasureString(this.Text, this.Font);
 
                 chartTextHeight = chartTextSize.Height + (2 * offsetWidth);
             }
