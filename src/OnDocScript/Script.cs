@@ -112,10 +112,10 @@ namespace OnDocScript
             SetImports();
         }
 
-        public NewScript(string connectionstring, string ondocapikeyapikey, string inputscript)
+        public NewScript(string connectionstring, string ondocapikey, string inputscript)
         {
             Defaults.Add(new Defaults("Connectionstring", connectionstring));
-            Defaults.Add(new Defaults("OnDocAPIKey", ondocapikeyapikey));
+            Defaults.Add(new Defaults("OnDocAPIKey", ondocapikey));
             InputScript = inputscript;
             SetImports();
         }
@@ -294,10 +294,10 @@ namespace OnDocScript
                                 string uri = "";
                                 string query = "";
 
-                                string[] graphgraphlines = StringSplit(iscript, Environment.NewLine);
+                                string[] graphlines = StringSplit(iscript, Environment.NewLine);
 
 
-                                foreach (string line in graphgraphlines)
+                                foreach (string line in graphlines)
                                 {
                                     if (i2 > 0)
                                     {
@@ -546,10 +546,10 @@ namespace OnDocScript
             script = inputscript;
         }
 
-        public Script(string connectionstring, string ondocapikeyapikey, string inputscript)
+        public Script(string connectionstring, string ondocapikey, string inputscript)
         {
             Defaults.Add(new Defaults("Connectionstring", connectionstring));
-            Defaults.Add(new Defaults("OnDocAPIKey", ondocapikeyapikey));
+            Defaults.Add(new Defaults("OnDocAPIKey", ondocapikey));
             script = inputscript;
             SetImports();
         }

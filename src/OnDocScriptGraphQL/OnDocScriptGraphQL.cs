@@ -64,8 +64,8 @@ namespace OnDocScriptGraphQL
             bool singlestring = false;
             query = "";
             iquery = iquery.Replace("&OnDocGraphQL", "");
-            string[] graphgraphlines = StringSplit(iquery, Environment.NewLine);
-            foreach (var line in graphgraphlines)
+            string[] graphlines = StringSplit(iquery, Environment.NewLine);
+            foreach (var line in graphlines)
             {
                 if (line.Contains("URI="))
                 {
