@@ -602,10 +602,10 @@ namespace Versandstrasse
         }
 
 
-        private string get_image(int imageid, int width, int heigh, string resturi, string apikey)
+        private string get_image(int imageid, int width, int height, string resturi, string apikey)
         {
 
-            string uri = resturi + "API/GetImageAsBase64?imageid=" + imageid.ToString() + "&ImageWidth=" + width.ToString() + "&ImageHeight=" + heigh.ToString();
+            string uri = resturi + "API/GetImageAsBase64?imageid=" + imageid.ToString() + "&ImageWidth=" + width.ToString() + "&ImageHeight=" + height.ToString();
             HttpWebRequest oReq = WebRequest.Create(uri) as HttpWebRequest;
 
             oReq.Method = "GET";
