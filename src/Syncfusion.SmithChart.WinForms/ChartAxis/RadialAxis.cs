@@ -133,8 +133,8 @@ namespace Syncfusion.WinForms.SmithChart
                     radialPoint.EndPoint.X,
                     radialPoint.EndPoint.Y
                 );
-                startAngle *= (180 / (float)Math.PI);
-                endAngle *= (180 / (float)Math.PI);
+                startAngle *= (180 / PI);
+                endAngle *= (180 / PI);
                 if (this.SmithChart.IsImpedance)
                 {
                     sweepAngle = endAngle - startAngle;
@@ -199,8 +199,8 @@ namespace Syncfusion.WinForms.SmithChart
                     radialPoint.EndPoint.X,
                     radialPoint.EndPoint.Y
                 );
-                startAngle *= (180 / (float)Math.PI);
-                endAngle *= (180 / (float)Math.PI);
+                startAngle *= (180 / PI);
+                endAngle *= (180 / PI);
                 if (this.SmithChart.IsImpedance)
                 {
                     sweepAngle = endAngle - startAngle;
@@ -280,7 +280,7 @@ namespace Syncfusion.WinForms.SmithChart
                     var majorArcPoints = this.CalculateMajorArcStartEndPoints(radialPoint, Math.Abs(axisValue));
                     PointF arcStartPoint = majorArcPoints[0];
                     PointF arcEndPoint = majorArcPoints[1];
-                    float angle = AxisUtils.CircleXYRadianValue(this.SmithChart.CenterX, this.SmithChart.CenterY, arcEndPoint.X, arcEndPoint.Y) * (180 / (float)Math.PI);
+                    float angle = AxisUtils.CircleXYRadianValue(this.SmithChart.CenterX, this.SmithChart.CenterY, arcEndPoint.X, arcEndPoint.Y) * (180 / PI);
                     PointF startPoint, endPoint;
                     if (axisValue != 0)
                     {
