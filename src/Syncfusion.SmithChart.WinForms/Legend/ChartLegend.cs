@@ -861,17 +861,17 @@ namespace Syncfusion.WinForms.SmithChart
                 {
                     if (chartLegendItem.Column == 0)
                     {
-                        chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, this.Spacing, this.ItemSpacing, 3);
+                        chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, this.Spacing, this.ItemSpacing, Margin);
                     }
                     else
                     {
                         if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, this.Spacing, 3);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, this.Spacing, Margin);
                         }
                         else
                         {
-                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, this.ItemSpacing, 3);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, this.Spacing, this.ItemSpacing, Margin);
                         }
                     }
                 }
@@ -879,17 +879,17 @@ namespace Syncfusion.WinForms.SmithChart
                 {
                     if (chartLegendItem.Column == 0)
                     {
-                        chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, 0, this.ItemSpacing, 3);
+                        chartLegendItem.Margin = new System.Windows.Forms.Padding(this.Spacing, 0, this.ItemSpacing, Margin);
                     }
                     else
                     {
                         if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, 0, this.Spacing, 3);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, 0, this.Spacing, Margin);
                         }
                         else
                         {
-                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, 0, this.ItemSpacing, 3);
+                            chartLegendItem.Margin = new System.Windows.Forms.Padding(0, 0, this.ItemSpacing, Margin);
                         }
                     }
                 }
