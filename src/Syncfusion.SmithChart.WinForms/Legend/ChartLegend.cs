@@ -1410,7 +1410,7 @@ namespace Syncfusion.WinForms.SmithChart
             float width;
             if (this.Width == 0)
             {
-                width = this.AvailableRectangle.Width * (float)40 / 100;
+                width = this.AvailableRectangle.Width * 40 / 100;
                 xPos = this.AvailableRectangle.X;
             }
             else
@@ -1430,7 +1430,7 @@ namespace Syncfusion.WinForms.SmithChart
         private void CalculateLeftDesiredArea(int percentage, RectangleF tempAreaRect)
         {
             float xPos, yPos, height;
-            float width = this.Width != 0 ? this.Width : this.AvailableRectangle.Width * (float)percentage / 100;
+            float width = this.Width != 0 ? this.Width : this.AvailableRectangle.Width * percentage / 100;
             xPos = this.AvailableRectangle.X;
             if (this.Height == 0)
             {
@@ -1462,7 +1462,7 @@ namespace Syncfusion.WinForms.SmithChart
         private void CalculateRightDesiredArea(int percentage, RectangleF tempAreaRect)
         {
             float xPos, yPos, height;
-            float width = this.Width != 0 ? this.Width : this.AvailableRectangle.Width * (float)percentage / 100;
+            float width = this.Width != 0 ? this.Width : this.AvailableRectangle.Width * percentage / 100;
             if (this.Height == 0)
             {
                 height = this.AvailableRectangle.Height;
