@@ -200,8 +200,7 @@ namespace Syncfusion.WinForms.SmithChart
             {
                 Color textBackColor = this.BackColor != Color.Empty ? this.BackColor : Utils.GetSegmentColor(Series, i);
                 Brush textForeColor = this.ForeColor != Color.Empty ? new SolidBrush(this.ForeColor) : Utils.GetLuminanceColor(textBackColor);
-                SizeF scaledBorderSize = new SizeF(LabelRegions[i].Width, LabelRegions[i].Height);
-                RectangleF dltextRect = new RectangleF(LabelRegions[i].X, LabelRegions[i].Y - pixel, scaledBorderSize.Width, scaledBorderSize.Height + pixel);
+                RectangleF dltextRect = new RectangleF(LabelRegions[i].X, LabelRegions[i].Y - pixel, LabelRegions[i].Width, LabelRegions[i].Height + pixel);
                 if (LabelRegions[i].IsVisible)
                 {
                     using (Pen pen = new Pen(this.BorderColor))
@@ -215,10 +214,7 @@ namespace Syncfusion.WinForms.SmithChart
                     StringFormat stringFormat = new StringFormat(StringFormatFlags.NoClip);
                     stringFormat.Alignment = StringAlignment.Center;
                     stringFormat.LineAlignment = StringAlignment.Center;
-                    using (Pen textpen = new Pen(textForeColor))
-                    {
-                        g.DrawString(LabelRegions[i].Label.Text, LabelFont, textpen.Brush, dltextRect, stringFormat);
-                    }
+                    g.DrawString(LabelRegions[i].Label.Text, LabelFont, textForeColor, dltextRect, stringFormat);
                 }
             }
         }
