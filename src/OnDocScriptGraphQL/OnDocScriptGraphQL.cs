@@ -115,8 +115,6 @@ namespace OnDocScriptGraphQL
             QLRESULTS.Clear();
             ParseJson(data);
 
-            string firstcol = cols[0];
-
             int ii = 0;
             DataRow dr = dt.NewRow();
             resultstring = "";
@@ -224,7 +222,6 @@ namespace OnDocScriptGraphQL
         {
             var url = endpoint.ToString();
 
-            var qur = query;
             var requestBody = new { query };  // Das GraphQL-Query muss im Objekt eingebunden sein
 
             // Erstelle den JSON-Inhalt
@@ -245,7 +242,6 @@ namespace OnDocScriptGraphQL
                     // Falls die Antwort erfolgreich ist, Ergebnis lesen
                     string result = await response.Content.ReadAsStringAsync();
                     qldata.jsonstring = result;
-                    result = qldata.jsonstring;
                     return result;
                 }
                 else
