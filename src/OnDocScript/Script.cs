@@ -91,7 +91,7 @@ namespace OnDocScript
             }
         }
 
-        private string qlqueryreslt = "";
+        private string qlqueryresult = "";
         private List<string> graphqlres = new List<string>();
 
         public NewScript()
@@ -146,7 +146,7 @@ namespace OnDocScript
                 case JTokenType.Object:
                     foreach (var item in (JObject)token)
                     {
-                        if (qlqueryreslt.Contains(item.Key))
+                        if (qlqueryresult.Contains(item.Key))
                         {
                             QLRESULTS.Add(new resultdata(item.Key.ToString(), item.Value.ToString() ));
                         }
@@ -308,7 +308,7 @@ namespace OnDocScript
                                         else
                                         if (line.Contains("QUERYResult="))
                                         {
-                                            qlqueryreslt = line.Replace("QUERYResult=", "");
+                                            qlqueryresult = line.Replace("QUERYResult=", "");
                                         }
                                         else
                                         {
@@ -342,7 +342,7 @@ namespace OnDocScript
                                     return;
                                 }
 
-                                string[] cols = qlqueryreslt.Split(',');
+                                string[] cols = qlqueryresult.Split(',');
                                 List<TableColumns> columns = new List<TableColumns>();
                                 DataTable dt = new DataTable();
                                 foreach (string col in cols)
@@ -383,7 +383,7 @@ namespace OnDocScript
                                 DataRow dr = dt.NewRow();
                                 foreach (resultdata item in QLRESULTS)
                                 {
-                                    if (qlqueryreslt.Contains(item.name))
+                                    if (qlqueryresult.Contains(item.name))
                                     {
                                         if (item.name == columns[0].columnname)
                                         {

@@ -29,7 +29,6 @@ namespace OnDocScriptGraphQL
 
         public ql qldata = new ql();
         List<resultdata> QLRESULTS = new List<resultdata>();
-        string qlqueryreslt = "";
             string ParseJson(JToken token)
         {
             switch (token.Type)
