@@ -349,14 +349,13 @@ namespace Versandstrasse
                     newDocument.Close();
                     newDocument.Dispose();
                     streams = null;
-                    vscript.FinalDoc = vscript.FinalDoc;
                     mem = null;
 
 
                 }
                 else {
 
-                    vscript.FinalDoc = vscript.dokuments[0].pdfdokument.ToString();
+                    vscript.FinalDoc = vscript.dokuments[0].pdfdokument;
 
 
                 }
@@ -382,7 +381,6 @@ namespace Versandstrasse
 
             vscript.dokuments[0].sourcedokument = document;
 
-            vsdokument vdoc = vscript.dokuments[0];
 
 
 
@@ -444,7 +442,6 @@ namespace Versandstrasse
                 vscript.dokuments[0].sourcedokument = dokument;
             }
 
-            int source = 1;
 
 
 
